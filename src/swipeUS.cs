@@ -1,0 +1,44 @@
+using UnityEngine;
+
+/// <summary>
+/// Moves OBJ toward a target x set on mouse release, at ObjSpeed units per second.
+/// </summary>
+public class swipeUS : MonoBehaviour {
+	float touchStart;
+	Vector3 CameraDestination;
+	public GameObject OBJ;
+	public float DistanceToMove;
+	public float ObjSpeed=2f;
+
+	void Start () {
+		CameraDestination = OBJ.transform.position;
+	}
+
+	void Update () {
+		
+			if (Input.GetMouseButtonDown(0)){
+				touchStart = Input.mousePosition.x;
+				Debug.LogError (Input.mousePosition);
+			}
+			if (Input.GetMouseButtonUp(0)){
+			float touchEnd = Input.mousePosition.x - touchStart;
+                // Each release targets DistanceToMove past the current local x, mixing local x
+                // with world y and z; touchEnd is not used.
+                CameraDestination = new Vector3(OBJ.transform.localPosition.x +DistanceToMove, OBJ.transform.position.y, OBJ.transform.position.z);
+			}
+
+
+        // Stops within 2 units so the object does not oscillate around the target.
+        if (Vector3.Distance(OBJ.transform.position, CameraDestination) > 2f)
+        {
+            if (OBJ.transform.position.x > CameraDestination.x)
+            {
+                OBJ.transform.position = new Vector3(OBJ.transform.position.x - ObjSpeed * Time.deltaTime, OBJ.transform.position.y, OBJ.transform.position.z);
+            }
+            else
+            {
+                OBJ.transform.position = new Vector3(OBJ.transform.position.x + ObjSpeed * Time.deltaTime, OBJ.transform.position.y, OBJ.transform.position.z);
+            }
+        }
+    }
+}
