@@ -368,9 +368,8 @@ public class menupages : MonoBehaviour {
                     print(dailybutton[i].name);
                     todaybonus = dailybonus[i];
                     bonusday = i;
-                    // Every uncollected unlocked day bumps savelastday on each refresh, so opening
-                    // the page repeatedly keeps raising it.
-                    PlayerPrefs.SetInt (savedata.savelastday, PlayerPrefs.GetInt (savedata.savelastday) + 1);
+                    // The claimable day leaves savelastday at the next day to unlock.
+                    PlayerPrefs.SetInt (savedata.savelastday, i + 1);
                     print(PlayerPrefs.GetInt (savedata.savelastday)+"Save Day");
                     dailygroups.GetChild(i).GetChild(3).gameObject.SetActive(false);
                     dailygroups.GetChild(i).GetChild(4).gameObject.SetActive(false);

@@ -101,9 +101,8 @@ public class upgradeicons : MonoBehaviour {
 		for (int i=0; i<60; i++) {
 			if (menupages.mee.iconsunlockdata.Substring(i,1)=="1"){
                 mytrans.GetChild(i).GetChild(1).gameObject.SetActive(false);
-                // Uses the text array from the last FixedUpdate pass, so it acts on the last slot
-                // drawn rather than slot i.
-                upgradeicontext[1].gameObject.SetActive(false);
+                // Hides slot i's own cost text.
+                mytrans.GetChild(i).GetComponentsInChildren<Text >()[1].gameObject.SetActive(false);
 			}
 		}
 	}
