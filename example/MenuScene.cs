@@ -108,7 +108,7 @@ public static class MenuScene {
 
     /// <summary>
     /// One line a player's action: a public method of menupages (or of upgradeicons) with an optional
-    /// int, as a button's OnClick calls it; icon N; wait S; swipe; menu; show.
+    /// int, as a button's OnClick calls it; icon N; wait S; swipe [D]; menu; show.
     /// </summary>
     public static void Command(string line) {
         var words = line.Split(' ', StringSplitOptions.RemoveEmptyEntries);
@@ -125,8 +125,10 @@ public static class MenuScene {
                 PlayerLoop.Run(float.Parse(words[1], CultureInfo.InvariantCulture));
                 break;
             case "swipe":
+                Input.mousePosition = new Vector3(0f, 0f, 0f);
                 Input.mouseHeld = true;
                 PlayerLoop.Frame();
+                Input.mousePosition = new Vector3(words.Length > 1 ? float.Parse(words[1], CultureInfo.InvariantCulture) : 0f, 0f, 0f);
                 Input.mouseHeld = false;
                 PlayerLoop.Frame();
                 break;

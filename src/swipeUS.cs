@@ -22,9 +22,8 @@ public class swipeUS : MonoBehaviour {
 			}
 			if (Input.GetMouseButtonUp(0)){
 			float touchEnd = Input.mousePosition.x - touchStart;
-                // Each release targets DistanceToMove past the current local x, mixing local x
-                // with world y and z; touchEnd is not used.
-                CameraDestination = new Vector3(OBJ.transform.localPosition.x +DistanceToMove, OBJ.transform.position.y, OBJ.transform.position.z);
+                // Each release targets DistanceToMove past the current x, in the swipe's direction.
+                CameraDestination = new Vector3(OBJ.transform.position.x +Mathf.Sign(touchEnd) *DistanceToMove, OBJ.transform.position.y, OBJ.transform.position.z);
 			}
 
 

@@ -152,6 +152,8 @@ namespace UnityEngine {
     public static class Mathf {
         public static float Lerp(float a, float b, float t) => a + (b - a) * Math.Clamp(t, 0f, 1f);
 
+        public static float Sign(float f) => f >= 0f ? 1f : -1f;
+
         public static float InverseLerp(float a, float b, float value) => a == b ? 0f : Math.Clamp((value - a) / (b - a), 0f, 1f);
     }
 

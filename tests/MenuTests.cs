@@ -125,6 +125,13 @@ public class MenuTests {
         Assert.InRange(MenuScene.swiped.position.x, 1.9f, 2.1f);
         Run("wait 10");
         Assert.InRange(MenuScene.swiped.position.x, 8f, 8.05f);
+
+        // Under a parent 5 to the right it stands at 13; a swipe to the left heads for 3.
+        var world = new GameObject("world");
+        world.transform.localPosition = new Vector3(5f, 0f, 0f);
+        MenuScene.swiped.parent = world.transform;
+        Run("swipe -100", "wait 10");
+        Assert.InRange(MenuScene.swiped.position.x, 4.95f, 5.05f);
     }
 
     [Fact]
