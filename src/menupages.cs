@@ -274,7 +274,7 @@ public class menupages : MonoBehaviour {
         challengenum = _num;
         targetpoup.SetActive (true);
         // Challenge numbers are 1-based; Targettext needs at least as many entries as challenges.
-        targettext_text.text = Targettext [challengenum-1].ToString();
+        targettext_text.text = Targettext [challengenum-1];
     }
 
     public void challengetogame(){
@@ -357,11 +357,11 @@ public class menupages : MonoBehaviour {
                 if (Dailybonuscolleddata.Substring(i,1)=="1") {
                     dailygroups.GetChild(i).GetChild(3).gameObject.SetActive(true);
                     dailygroups.GetChild(i).GetChild(4).gameObject.SetActive(false);
-                    dailynum[1].text = ("COLLECTED").ToString();
+                    dailynum[1].text = "COLLECTED";
                 } 
                 else {
                     print ("Daily time Oversssss");
-                    dailynum[1].text = ("COLLECT").ToString();
+                    dailynum[1].text = "COLLECT";
                     // Color takes 0-1 floats; 255 values are clamped to white.
                     dailynum[1].color = new Color (255,255,255);
                     dailybutton [i].interactable = true;
@@ -410,7 +410,7 @@ public class menupages : MonoBehaviour {
     public void collectdailybonus(){
         if (PlayerPrefs.GetString (savedata.dailybonuactive) == "true") {
            welcomebackgift.SetActive(true);
-           dailybonus_text.text = todaybonus + (" COINS !").ToString ();
+           dailybonus_text.text = todaybonus + " COINS !";
         }
     }
 
@@ -501,7 +501,7 @@ public class menupages : MonoBehaviour {
 		gamesounds.mee.Button_audio.Play();
 		if (PlayerPrefs.GetInt ("giftdayover") == 1) {
 			giftboxpoup.SetActive(true);
-			giftcoin_text.text = 10 + (" COINS !").ToString ();
+			giftcoin_text.text = 10 + " COINS !";
 		}
 	}
 

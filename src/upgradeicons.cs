@@ -57,10 +57,10 @@ public class upgradeicons : MonoBehaviour {
                     upgradeicontext[1].enabled = false;
                 }
               
-				upgradeicontext[0].text = menupages.mee.iconnames[i].ToString();
+				upgradeicontext[0].text = menupages.mee.iconnames[i];
 				upgradeiconimage[0].color = new Color32(255,255,255,255);
 			}else{
-				upgradeicontext[0].text = menupages.mee.iconnames[i].ToString();
+				upgradeicontext[0].text = menupages.mee.iconnames[i];
 				upgradeicontext[1].text = menupages.mee.iconcoast[i].ToString();
 				// Locked icons are dimmed and show their coin cost.
 				upgradeiconimage[0].color = new Color32(150,150,145,50);
