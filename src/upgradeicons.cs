@@ -11,7 +11,6 @@ public class upgradeicons : MonoBehaviour {
     public GameObject upgradebtn;
 	public Transform mytrans;
 	Image[] upgradeiconimage;
-	Image[] upgradeiconimage2;
 	Text[] upgradeicontext;
 
     public GameObject fshareimage;
@@ -36,7 +35,6 @@ public class upgradeicons : MonoBehaviour {
 		// iconimage, iconnames and iconcoast.
 		for (int i = 0; i < 60; i++) {
 			upgradeiconimage = mytrans.GetChild(i).GetChild(0).GetComponentsInChildren<Image >();
-			upgradeiconimage2 = mytrans.GetChild(i).GetChild(0).GetComponentsInChildren<Image >();
 			upgradeicontext = mytrans.GetChild(i).GetComponentsInChildren<Text >();
 
 			upgradeiconimage[0].sprite = iconimage[i];
