@@ -5,13 +5,13 @@ using UnityEngine;
 /// </summary>
 public class swipeUS : MonoBehaviour {
 	float touchStart;
-	Vector3 CameraDestination;
+	Vector3 ObjDestination;
 	public GameObject OBJ;
 	public float DistanceToMove;
 	public float ObjSpeed=2f;
 
 	void Start () {
-		CameraDestination = OBJ.transform.position;
+		ObjDestination = OBJ.transform.position;
 	}
 
 	void Update () {
@@ -21,16 +21,16 @@ public class swipeUS : MonoBehaviour {
 				Debug.LogError (Input.mousePosition);
 			}
 			if (Input.GetMouseButtonUp(0)){
-			float touchEnd = Input.mousePosition.x - touchStart;
+			float swipeDistance = Input.mousePosition.x - touchStart;
                 // Each release targets DistanceToMove past the current x, in the swipe's direction.
-                CameraDestination = new Vector3(OBJ.transform.position.x +Mathf.Sign(touchEnd) *DistanceToMove, OBJ.transform.position.y, OBJ.transform.position.z);
+                ObjDestination = new Vector3(OBJ.transform.position.x +Mathf.Sign(swipeDistance) *DistanceToMove, OBJ.transform.position.y, OBJ.transform.position.z);
 			}
 
 
         // Stops within 2 units so the object does not oscillate around the target.
-        if (Vector3.Distance(OBJ.transform.position, CameraDestination) > 2f)
+        if (Vector3.Distance(OBJ.transform.position, ObjDestination) > 2f)
         {
-            if (OBJ.transform.position.x > CameraDestination.x)
+            if (OBJ.transform.position.x > ObjDestination.x)
             {
                 OBJ.transform.position = new Vector3(OBJ.transform.position.x - ObjSpeed * Time.deltaTime, OBJ.transform.position.y, OBJ.transform.position.z);
             }
